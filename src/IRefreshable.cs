@@ -1,0 +1,7 @@
+internal interface IRefreshable
+{
+    /// <summary>
+    /// Redraws or recomputes on request.
+    /// </summary>
+    void Refresh();
+}

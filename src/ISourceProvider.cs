@@ -1,0 +1,7 @@
+internal interface ISourceProvider
+{
+    /// <summary>
+    /// Supplies the state holder that is read.
+    /// </summary>
+    IStateHolder GetSource();
+}
