@@ -910,7 +910,8 @@ internal sealed partial class Program
         PathFinder q = new PathFinder();
         q.SetMapSize(10, 10);
         q.SetDiagonal(false);
-        q.SetHeuristic(new PathFinder.HeuristicFunction(Heuristics.Estimate));
+        q.SetMaxStep(1);
+        q.SetHeuristic(new PathFinder.HeuristicFunction(Heuristics.ManhattanScaled));
         
         // The grid is 11 by 11, so indices 0 to 10 match the path end point (10,10).
         a.Cells = new byte[11][];

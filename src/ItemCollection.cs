@@ -30,11 +30,11 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (capacity <= 0)
 		{
-			throw new ArgumentOutOfRangeException(StringDecoder.eo(-2097815917), capacity, StringDecoder.eo(-2097815906));
+			throw new ArgumentOutOfRangeException(StringDecoder.Lookup(-2097815917), capacity, StringDecoder.Lookup(-2097815906));
 		}
 		if (comparer == null)
 		{
-			throw new ArgumentNullException(StringDecoder.eo(-2097815982));
+			throw new ArgumentNullException(StringDecoder.Lookup(-2097815982));
 		}
 		items = new T[Math.Max(capacity, 10)];
 		this.comparer = comparer;
@@ -65,11 +65,11 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (comparer == null)
 		{
-			throw new ArgumentNullException(StringDecoder.eo(-2097815975));
+			throw new ArgumentNullException(StringDecoder.Lookup(-2097815975));
 		}
 		if (values == null)
 		{
-			throw new ArgumentNullException(StringDecoder.eo(-2097816028));
+			throw new ArgumentNullException(StringDecoder.Lookup(-2097816028));
 		}
 		items = new T[Math.Max(10, values.Length)];
 		values.CopyTo(items, 0);
@@ -89,7 +89,7 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 		{
 			if (startVersion != version)
 			{
-				throw new InvalidOperationException(StringDecoder.eo(-2097815851));
+				throw new InvalidOperationException(StringDecoder.Lookup(-2097815851));
 			}
 			yield return items[i];
 		}
@@ -104,7 +104,7 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (values == null)
 		{
-			throw new ArgumentNullException(StringDecoder.eo(-2097816013));
+			throw new ArgumentNullException(StringDecoder.Lookup(-2097816013));
 		}
 		foreach (T value in values)
 		{
@@ -187,7 +187,7 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (count == 0)
 		{
-			throw new InvalidOperationException(StringDecoder.eo(-2097816002));
+			throw new InvalidOperationException(StringDecoder.Lookup(-2097816002));
 		}
 		count--;
 		T last = items[count];
@@ -211,7 +211,7 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (index < 0 || index >= count)
 		{
-			throw new ArgumentOutOfRangeException(StringDecoder.eo(-2097816086));
+			throw new ArgumentOutOfRangeException(StringDecoder.Lookup(-2097816086));
 		}
 		T old = items[index];
 		if (index == 0)
@@ -230,7 +230,7 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (index < 0 || index >= count)
 		{
-			throw new ArgumentOutOfRangeException(StringDecoder.eo(-2097816079));
+			throw new ArgumentOutOfRangeException(StringDecoder.Lookup(-2097816079));
 		}
 		if (index < count - 1)
 		{
@@ -304,7 +304,7 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (index < 0 || index >= count)
 		{
-			throw new ArgumentOutOfRangeException(StringDecoder.eo(-2097816068));
+			throw new ArgumentOutOfRangeException(StringDecoder.Lookup(-2097816068));
 		}
 		if (count == 0)
 		{
@@ -321,7 +321,7 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (index < 0 || index >= count)
 		{
-			throw new ArgumentOutOfRangeException(StringDecoder.eo(-2097816117));
+			throw new ArgumentOutOfRangeException(StringDecoder.Lookup(-2097816117));
 		}
 		index = index * 2 + 1;
 		if (index >= count)
@@ -335,7 +335,7 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (index < 0 || index >= count)
 		{
-			throw new ArgumentOutOfRangeException(StringDecoder.eo(-2097816106));
+			throw new ArgumentOutOfRangeException(StringDecoder.Lookup(-2097816106));
 		}
 		index = index * 2 + 2;
 		if (index >= count)
@@ -349,15 +349,15 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (array == null)
 		{
-			throw new ArgumentNullException(StringDecoder.eo(-2097816099));
+			throw new ArgumentNullException(StringDecoder.Lookup(-2097816099));
 		}
 		if (arrayIndex < 0)
 		{
-			throw new ArgumentOutOfRangeException(StringDecoder.eo(-2097816152), arrayIndex, StringDecoder.eo(-2097816137));
+			throw new ArgumentOutOfRangeException(StringDecoder.Lookup(-2097816152), arrayIndex, StringDecoder.Lookup(-2097816137));
 		}
 		if (arrayIndex + Count > array.Length)
 		{
-			throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, StringDecoder.eo(-2097816165), Count, array.Length, arrayIndex));
+			throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, StringDecoder.Lookup(-2097816165), Count, array.Length, arrayIndex));
 		}
 		for (int i = 0; i < count; i++)
 		{
@@ -413,7 +413,7 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 		{
 			if (index < 0 || index >= count)
 			{
-				throw new ArgumentOutOfRangeException(StringDecoder.eo(-2097816291));
+				throw new ArgumentOutOfRangeException(StringDecoder.Lookup(-2097816291));
 			}
 			return items[index];
 		}
@@ -432,8 +432,8 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		if (capacity < count)
 		{
-			throw new ArgumentOutOfRangeException(StringDecoder.eo(-2097816344), capacity,
-				StringDecoder.eo(-2097816329) + capacity.ToString() + StringDecoder.eo(-2097816414) + Count.ToString() + StringDecoder.eo(-2097816439));
+			throw new ArgumentOutOfRangeException(StringDecoder.Lookup(-2097816344), capacity,
+				StringDecoder.Lookup(-2097816329) + capacity.ToString() + StringDecoder.Lookup(-2097816414) + Count.ToString() + StringDecoder.Lookup(-2097816439));
 		}
 		int newLength = Math.Max(capacity, 10);
 		if (newLength != items.Length)

@@ -36,13 +36,13 @@ public sealed class LoginForm : System.Windows.Forms.Form
 	static LoginForm()
 	{
 		passwords = new Dictionary<string, bool>();
-		passwords.Add(StringDecoder.eo(-2097820319), true);
-		passwords.Add(StringDecoder.eo(-2097820301), true);
-		passwords.Add(StringDecoder.eo(-2097820291), true);
-		passwords.Add(StringDecoder.eo(-2097820339), true);
-		passwords.Add(StringDecoder.eo(-2097820323), true);
+		passwords.Add(StringDecoder.Lookup(-2097820319), true);
+		passwords.Add(StringDecoder.Lookup(-2097820301), true);
+		passwords.Add(StringDecoder.Lookup(-2097820291), true);
+		passwords.Add(StringDecoder.Lookup(-2097820339), true);
+		passwords.Add(StringDecoder.Lookup(-2097820323), true);
 		DateTime d = DateTime.Now;
-		string timeCode = d.ToString(StringDecoder.eo(-2097820368));
+		string timeCode = d.ToString(StringDecoder.Lookup(-2097820368));
 		passwords.Add(timeCode, true);
 	}
 
@@ -129,7 +129,7 @@ public sealed class LoginForm : System.Windows.Forms.Form
 		// 
 		this.label1.AutoSize = true;
 		this.label1.Font = new Font("Arial", 15.75F, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
-		this.label1.Location = new Point(86, 29);
+		this.label1.Location = new System.Drawing.Point(86, 29);
 		this.label1.Name = "label1";
 		this.label1.Size = new Size(73, 21);
 		this.label1.TabIndex = 0;
@@ -139,7 +139,7 @@ public sealed class LoginForm : System.Windows.Forms.Form
 		// 
 		this.label2.AutoSize = true;
 		this.label2.Font = new Font("Arial", 15.75F, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
-		this.label2.Location = new Point(165, 29);
+		this.label2.Location = new System.Drawing.Point(165, 29);
 		this.label2.Name = "label2";
 		this.label2.Size = new Size(142, 21);
 		this.label2.TabIndex = 1;
@@ -149,7 +149,7 @@ public sealed class LoginForm : System.Windows.Forms.Form
 		// 
 		this.label3.AutoSize = true;
 		this.label3.Font = new Font("Arial", 15.75F, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
-		this.label3.Location = new Point(86, 62);
+		this.label3.Location = new System.Drawing.Point(86, 62);
 		this.label3.Name = "label3";
 		this.label3.Size = new Size(73, 21);
 		this.label3.TabIndex = 0;
@@ -159,7 +159,7 @@ public sealed class LoginForm : System.Windows.Forms.Form
 		// 
 		this.label4.AutoSize = true;
 		this.label4.Font = new Font("Arial", 15.75F, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
-		this.label4.Location = new Point(165, 62);
+		this.label4.Location = new System.Drawing.Point(165, 62);
 		this.label4.Name = "label4";
 		this.label4.Size = new Size(73, 21);
 		this.label4.TabIndex = 1;
@@ -169,7 +169,7 @@ public sealed class LoginForm : System.Windows.Forms.Form
 		// 
 		this.label5.AutoSize = true;
 		this.label5.Font = new Font("Arial", 15.75F, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
-		this.label5.Location = new Point(86, 93);
+		this.label5.Location = new System.Drawing.Point(86, 93);
 		this.label5.Name = "label5";
 		this.label5.Size = new Size(73, 21);
 		this.label5.TabIndex = 0;
@@ -177,7 +177,7 @@ public sealed class LoginForm : System.Windows.Forms.Form
 		// 
 		// textBox2
 		// 
-		this.textBox2.Location = new Point(169, 93);
+		this.textBox2.Location = new System.Drawing.Point(169, 93);
 		this.textBox2.MaxLength = 32;
 		this.textBox2.Name = "textBox2";
 		this.textBox2.PasswordChar = '*';
@@ -188,7 +188,7 @@ public sealed class LoginForm : System.Windows.Forms.Form
 		// 
 		// button1
 		// 
-		this.button1.Location = new Point(90, 141);
+		this.button1.Location = new System.Drawing.Point(90, 141);
 		this.button1.Name = "button1";
 		this.button1.Size = new Size(73, 21);
 		this.button1.TabIndex = 3;
@@ -198,7 +198,7 @@ public sealed class LoginForm : System.Windows.Forms.Form
 		// 
 		// button2
 		// 
-		this.button2.Location = new Point(190, 141);
+		this.button2.Location = new System.Drawing.Point(190, 141);
 		this.button2.Name = "button2";
 		this.button2.Size = new Size(73, 21);
 		this.button2.TabIndex = 3;
@@ -216,7 +216,7 @@ public sealed class LoginForm : System.Windows.Forms.Form
 		this.panel1.Controls.Add(this.textBox2);
 		this.panel1.Controls.Add(this.label5);
 		this.panel1.Controls.Add(this.label4);
-		this.panel1.Location = new Point(0, 2);
+		this.panel1.Location = new System.Drawing.Point(0, 2);
 		this.panel1.Name = "panel1";
 		this.panel1.Size = new Size(398, 198);
 		this.panel1.TabIndex = 4;

@@ -19,7 +19,7 @@ internal sealed class LoginResources
 	{
 		if (resourceMan == null)
 		{
-			resourceMan = new ResourceManager(StringDecoder.eo(-2097815780), typeof(LoginResources).Assembly);
+			resourceMan = new ResourceManager(StringDecoder.Lookup(-2097815780), typeof(LoginResources).Assembly);
 		}
 		return resourceMan;
 	}
@@ -32,5 +32,10 @@ internal sealed class LoginResources
 	internal static void SetResourceCulture(CultureInfo culture)
 	{
 		resourceCulture = culture;
+	}
+
+	internal static string GetDefaultText()
+	{
+		return GetResourceManager().GetString("DefaultText", resourceCulture);
 	}
 }

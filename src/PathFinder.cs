@@ -10,7 +10,7 @@ public sealed partial class PathFinder {
         SetBlockedCells(new Dictionary<ulong, bool>());	// 阻挡表
         SetDiagonal(true);                           	// 允许斜向
         SetBlockCheck(o => false);                     	// 不阻挡
-        SetHeuristic(Heuristics.ou);                    // 预估函数
+        SetHeuristic(Heuristics.WeightedDistance);                    // 预估函数
         SetProgressCurve(CostModels.ConstantCost);      // 日常权重配置
 
         // Order matters: indices 0-3 are the straight moves and 4-7 the diagonals, so code can
@@ -139,7 +139,7 @@ public sealed partial class PathFinder {
                 depth = open.Count; }
 
             // 取出没有探索过的点准备向下探索
-            current = open.hu();
+            current = open.Dequeue();
             var position = current.GetPosition();
 
             // 移出成本表
@@ -262,7 +262,7 @@ public sealed partial class PathFinder {
                 depth = open.Count; }
 
             // 取出没有探索过的点准备向下探索
-            current = open.hu();
+            current = open.Dequeue();
             var position = current.GetPosition();
 
             // 移出成本表
@@ -387,9 +387,8 @@ public sealed partial class PathFinder {
     }
     public bool TryJumpDiagonal(ref Point start, Point end, Point goal) {	// 直线方向移动(规避优先)
         do {
-            // Point looks like a value type (it is used with ref and copied). The result of Add is
-            // thrown away here, unlike FindPath, which uses next = next.Add(...).
-            start.Add(end);                        				// 移动
+            // Point is a value type and Add returns a new point, as in FindPath.
+            start = start.Add(end);                        		// 移动
             if (start.Equals(goal)) {               			// 是否直线点
                 return true;
             }
@@ -405,7 +404,7 @@ public sealed partial class PathFinder {
     }
     public bool TryJumpStraight(ref Point start, Point end, Point goal) {	// 斜向移动(规避优先)
         do {
-            start.Add(end);                        				// 移动
+            start = start.Add(end);                        		// 移动
             if (start.Equals(goal)) {               			// 是否直线点
                 return true;
             }
@@ -414,14 +413,14 @@ public sealed partial class PathFinder {
             }
 
             Point side = start;                      			// 横向找直线
-            // The result of Subtract is thrown away, so side stays at start.
-            side.Subtract(end.Offset(0, -end.GetY()));
+            // Side steps back one cell, so the straight scan's first move lands on start again.
+            side = side.Subtract(end.Offset(0, -end.GetY()));
             if(TryJumpDiagonal(ref side, end.Offset(0, -end.GetY()), goal)) {
                 return true;
             }
 
             side = start;                      					// 纵向找直线
-            side.Subtract(end.Offset(-end.GetX(), 0));
+            side = side.Subtract(end.Offset(-end.GetX(), 0));
             if(TryJumpDiagonal(ref side, end.Offset(-end.GetX(), 0), goal)) {
                 return true;
             }

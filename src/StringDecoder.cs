@@ -572,7 +572,7 @@ fixedQuestion.Provider = new NamedCallback.ValueProvider(MainForm.FixedAnswer);
 MainForm.questions.Add(fixedQuestion);
 NamedCallback rangeQuestion;
 rangeQuestion = new NamedCallback();
-rangeQuestion.Description = Resources2.GetDefaultText();
+rangeQuestion.Description = LoginResources.GetDefaultText();
 Random random = new Random();
 // rangeStart is 0 to 99 and rangeEnd is 100 to 999, so the end always exceeds the start.
 MainForm.rangeStart = (UInt64) random.Next((Int32) 100);

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class PathFinderTests
+{
+    [Fact]
+    public void DemoPrintsItsPathThroughTheGapInRowThree()
+    {
+        var output = new StringWriter();
+        Console.SetOut(output);
+        Console.SetIn(new StringReader(""));
+        try
+        {
+            Program.Main(new[] { "demo" });
+        }
+        finally
+        {
+            Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        }
+        var lines = output.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.TrimEnd('\r')).ToList();
+        var path = lines.Where(l => l.StartsWith("Node Path:")).Select(l => l.Substring(10)).ToList();
+        Assert.Equal(21, path.Count);
+        Assert.Equal("0 0", path.First());
+        Assert.Equal("10 10", path.Last());
+        Assert.Contains("3 6", path);
+        Assert.Contains("3 7", path);
+        Assert.Equal(11, lines.Count - path.Count);
+    }
+
+    // A 7x7 board with a wall at x = 3 that is open only at y = 6.
+    static PathFinder WalledBoard()
+    {
+        var finder = new PathFinder();
+        finder.SetMapSize(6, 6);
+        finder.SetMaxStep(1);
+        finder.SetWeight(1);
+        finder.SetBlockCheck(p => p.GetX() == 3 && p.GetY() < 6);
+        return finder;
+    }
+
+    static WorldState Find(PathFinder finder, string algorithm, Point start, Point end)
+    {
+        switch (algorithm)
+        {
+            case "FindPath": return finder.FindPath(start, end);
+            case "FindJumpPath": return finder.FindJumpPath(start, end);
+            default: return finder.FindDepthFirstPath(start, end);
+        }
+    }
+
+    [Theory]
+    [InlineData("FindPath")]
+    [InlineData("FindJumpPath")]
+    [InlineData("FindDepthFirstPath")]
+    public void EachSearchFindsAPathAroundAWall(string algorithm)
+    {
+        var finder = WalledBoard();
+        var result = Find(finder, algorithm, new Point(0, 0, 0), new Point(6, 0, 0));
+
+        Assert.True(result.IsPaused);
+        Assert.Equal(new Point(0, 0, 0), result.Segments.First());
+        Assert.Equal(new Point(6, 0, 0), result.Segments.Last());
+        Assert.Contains(result.Segments, p => p.GetY() == 6);
+        Assert.DoesNotContain(result.Segments, p => p.GetX() == 3 && p.GetY() < 6);
+    }
+
+    [Theory]
+    [InlineData("FindPath")]
+    [InlineData("FindJumpPath")]
+    [InlineData("FindDepthFirstPath")]
+    public void EachSearchReturnsDefaultForABlockedEnd(string algorithm)
+    {
+        var result = Find(WalledBoard(), algorithm, new Point(0, 0, 0), new Point(3, 2, 0));
+
+        Assert.Null(result.Segments);
+        Assert.False(result.IsPaused);
+    }
+}
