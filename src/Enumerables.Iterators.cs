@@ -4,6 +4,25 @@ using System.Threading;
 internal static partial class Enumerables
 {
     /// <summary>
+    /// One move of a counting cursor: from 0 when fresh (state 0), else on from where it paused
+    /// (state 1), by stride while below limit. A finished cursor stays at -1.
+    /// </summary>
+    private static Boolean Advance(ref Int32 state, ref Int32 index, ref Int32 current, Int32 limit, Int32 stride)
+    {
+        if (state == 0)
+            index = 0;
+        else if (state != 1)
+            return false;
+        state = -1;
+        if (index >= limit)
+            return false;
+        current = index;
+        index += stride;
+        state = 1;
+        return true;
+    }
+
+    /// <summary>
     /// Counts from 0 up to, not including, Current.
     /// </summary>
     internal sealed partial class CountingIterator
@@ -24,16 +43,7 @@ internal static partial class Enumerables
         }
         public Boolean IsReady()
         {
-            if (state == 0)
-                index = 0;
-            else if (state != 1)
-                return false;
-            state = -1;
-            if (index >= limit)
-                return false;
-            currentValue = index++;
-            state = 1;
-            return true;
+            return Advance(ref state, ref index, ref currentValue, limit, 1);
         }
     }
 
@@ -58,17 +68,7 @@ internal static partial class Enumerables
         }
         public Boolean IsReady()
         {
-            if (state == 0)
-                index = 0;
-            else if (state != 1)
-                return false;
-            state = -1;
-            if (index >= skip)
-                return false;
-            currentValue = index;
-            index += 2;
-            state = 1;
-            return true;
+            return Advance(ref state, ref index, ref currentValue, skip, 2);
         }
     }
 
