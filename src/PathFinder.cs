@@ -10,7 +10,7 @@ public sealed partial class PathFinder {
         SetBlockedCells(new Dictionary<ulong, bool>());	// 阻挡表
         SetDiagonal(true);                           	// 允许斜向
         SetBlockCheck(o => false);                     	// 不阻挡
-        SetHeuristic(Heuristics.WeightedDistance);                    // 预估函数
+        SetHeuristic(Heuristics.WeightedDistance);      // 预估函数
         SetProgressCurve(CostModels.ConstantCost);      // 日常权重配置
 
         // Order matters: indices 0-3 are the straight moves and 4-7 the diagonals, so code can
