@@ -176,6 +176,7 @@ public sealed partial class MainForm2 : Form
             Pen pen = new Pen(Brushes.Red);
             pen.Width = 2;
             graphics.DrawRectangle(pen,0,0,width,height);
+            pen.Dispose();
             
             for (int X = 0; X < (long)Rows; X++)
             {

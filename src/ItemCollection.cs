@@ -9,8 +9,8 @@ using System.Globalization;
 /// removed from the queue.
 /// </summary>
 /// <typeparam name="T">
-/// The type contained in the queue. The type itself will not be examined in any way;
-/// items are ordered by the comparer the queue was created with.
+/// The type contained in the queue. Items are ordered by the comparer the queue was created
+/// with; IndexOf, Contains, Remove and Update find an item by its own Equals.
 /// </typeparam>
 public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 {
@@ -292,7 +292,7 @@ public sealed class ItemCollection<T> : ICollection<T>, ICloneable
 	{
 		for (int i = 0; i < count; i++)
 		{
-			if (Compare(item, items[i]) == 0)
+			if (EqualityComparer<T>.Default.Equals(item, items[i]))
 			{
 				return i;
 			}

@@ -177,18 +177,19 @@ public sealed partial class PathFinder {
                     next = next.Subtract(directions[dir]);
 					break;
                 }
-                // Cells still waiting in the open collection are skipped, so their cost is never
-                // lowered while they wait.
-                if (next.Equals(position) || costSet.Contains(next)) {	// 不能是刚才的起始点, 或 "H/探索表"里有
+                if (next.Equals(position)) {						// 不能是刚才的起始点
                     continue;
                 }
                 
                 // 寻找临近点(不在探索树里的)
-                visited.TryGetValue(next.ToKey(), out var known);
+                // A cell still waiting in the open collection is in the tree, so a cheaper route
+                // lowers its cost below.
+                if (!visited.TryGetValue(next.ToKey(), out var known)) {
+                    tree.TryGetValue(next.ToKey(), out known); }
                 
-                // The cost always charges the full max step length, even when the slide stopped
-                // early. For example, max step 3 on a diagonal adds 3*14 = 42.
-                var cost = current.GetCost() + GetMaxStep() * (uint)(dir < 4 ? 10 : 14);	// 到起点的移动路径值 + 本次探索花费( 到临近点这一段距离, 斜到为14, 否则10
+                // The cost charges each cell the slide moved. For example, a diagonal slide that a
+                // block stops after 2 of max step 3 cells adds 2*14 = 28.
+                var cost = current.GetCost() + (uint)Heuristics.ChebyshevDistance(next, position) * (uint)(dir < 4 ? 10 : 14);	// 到起点的移动路径值 + 本次探索花费( 到临近点这一段距离, 斜到为14, 否则10
                 if (known == null) {								// 完全没有探索过的临点( 即: 没有到达过 )
                     // Kind stores 10 + direction index, which is 10..17. This is the direction
                     // taken from the parent.
@@ -201,11 +202,13 @@ public sealed partial class PathFinder {
                     open.Add(node);									// 放入已知路径表
                     costSet.Add(next);								// 放入成本表
                     tree.Add(next.ToKey(), node);					// 放入探索树
-                }else{												// 往期到达过的, 不在探索树里
+                }else{												// 往期到达过的, or still waiting in the tree
                     // 如果回溯时, 这个点到起始点距离更小, 则重置到点G值和上临近点
                     if (cost < known.GetCost()) {
                         known.SetParent(current);					// 更新上临近点
                         known.SetCost(cost);						// 更新到起始点的路径值
+                        known.SetPosition(next.WithKind((byte)(10 + dir)));	// 记录转向
+                        open.Update(known, known);					// re-sorts it while it waits
                     }
                 }
             }
@@ -298,17 +301,17 @@ public sealed partial class PathFinder {
                 }
                 
                 if (next.Equals(position)           // 不能是刚才的点
-                    || IsBlocked(next)              // 阻挡(出界, 阻挡, 代理)
-                    || costSet.Contains(next)) {    // "H/探索表"里有
+                    || IsBlocked(next)) {           // 阻挡(出界, 阻挡, 代理)
                     continue;
                 }
                 
                 // 寻找临近点(不在探索树里的)
-                visited.TryGetValue(next.ToKey(), out var known);
+                // As in FindPath, a cell still waiting in the open collection is in the tree.
+                if (!visited.TryGetValue(next.ToKey(), out var known)) {
+                    tree.TryGetValue(next.ToKey(), out known); }
                 
-                // A jump is charged 10 or 14 whatever its length, unlike FindPath, which charges
-                // per max step.
-                var cost = current.GetCost() + (uint)(dir < 4 ? 10 : 14);	// 到起点的移动路径值 + 本次探索花费( 到临近点这一段距离, 斜到为14, 否则10
+                // A jump is charged 10 or 14 for each cell it crosses, as in FindPath.
+                var cost = current.GetCost() + (uint)Heuristics.ChebyshevDistance(next, position) * (uint)(dir < 4 ? 10 : 14);	// 到起点的移动路径值 + 本次探索花费( 到临近点这一段距离, 斜到为14, 否则10
                 if (known == null) {                // 完全没有探索过的临点( 即: 没有到达过 )
                     next.SetKind((byte)(10 + dir));	// 记录转向
                     var node = new SearchNode();
@@ -319,11 +322,13 @@ public sealed partial class PathFinder {
                     open.Add(node);                 // 放入已知路径表
                     costSet.Add(next);              // 放入成本表
                     tree.Add(next.ToKey(), node);   // 放入探索树
-                }else{                              // 往期到达过的点, 不在"探索树"里
+                }else{                              // 往期到达过的点, or still waiting in the "探索树"
                     // 如果回溯时, 这个点到起始点距离更小, 则重置到点G值和上临近点
                     if (cost < known.GetCost()) {
                         known.SetParent(current); 	// 更新上临近点
                         known.SetCost(cost);		// 更新到起始点的路径值
+                        known.SetPosition(next.WithKind((byte)(10 + dir)));	// 记录转向
+                        open.Update(known, known);	// re-sorts it while it waits
                     }
                 }
             }
@@ -503,7 +508,7 @@ public sealed partial class PathFinder {
 
                 if (known == null) {
                     // 完全没有探索过的临点( 即: 没有到达过 )
-                    var cost = current.GetCost() + (uint)(dir < 4 ? 10 : 14);	// 到起点的移动路径值 + 本次探索花费( 到临近点这一段距离, 斜到为14, 否则10
+                    var cost = current.GetCost() + (uint)Heuristics.ChebyshevDistance(next, position) * (uint)(dir < 4 ? 10 : 14);	// 到起点的移动路径值 + 本次探索花费( 到临近点这一段距离, 斜到为14, 否则10
                     var estimate = (uint)(scale * heuristic(next, start));		// 预计到终点的长度
                     // Only an estimate strictly lower than the best so far wins, so on a tie the
                     // lower direction index is kept.
@@ -519,7 +524,7 @@ public sealed partial class PathFinder {
                     }
                 }else{													// 往期到达过的点
                     // 如果经由这个点到起始点距离更小, 则重置当前点的G值和上临近点
-                    var cost = known.GetCost() + (uint)(dir < 4 ? 10 : 14);
+                    var cost = known.GetCost() + (uint)Heuristics.ChebyshevDistance(next, position) * (uint)(dir < 4 ? 10 : 14);
                     // This re-parents the current node through a cheaper neighbour it has already
                     // visited, the opposite way round from FindPath.
                     if (cost < current.GetCost()) {

@@ -59,4 +59,14 @@ public class ItemCollectionTests
         Assert.Equal(expected, Drain(items));
         Assert.Equal(expected, Drain(copy));
     }
+
+    [Fact]
+    public void FindsAnItemItselfAmongItemsOfEqualPriority()
+    {
+        var items = new ItemCollection<string>(Comparer<string>.Create((a, b) => a.Length.CompareTo(b.Length)), false, "ab", "cd");
+
+        Assert.Equal(-1, items.IndexOf("ef"));
+        Assert.True(items.Remove("cd"));
+        Assert.Equal("ab", items.Dequeue());
+    }
 }

@@ -79,4 +79,20 @@ public class PathFinderTests
         Assert.Null(result.Segments);
         Assert.False(result.IsPaused);
     }
+
+    [Fact]
+    public void FindPathLowersTheCostOfACellStillWaitingForACheaperRoute()
+    {
+        // A 4x4 board where the search, run from the goal, first reaches (3,1) from (2,2) and
+        // later more cheaply from (3,2).
+        var walls = new[] { new Point(0, 1, 0), new Point(1, 1, 0), new Point(2, 1, 0), new Point(1, 3, 0) };
+        var finder = new PathFinder();
+        finder.SetMapSize(3, 3);
+        finder.SetMaxStep(1);
+        finder.SetWeight(1);
+        finder.SetBlockCheck(p => walls.Contains(p));
+        var result = finder.FindPath(new Point(0, 0, 0), new Point(3, 3, 0));
+
+        Assert.Equal(new[] { new Point(0, 0, 0), new Point(1, 0, 0), new Point(2, 0, 0), new Point(3, 1, 0), new Point(3, 2, 0), new Point(3, 3, 0) }, result.Segments);
+    }
 }
