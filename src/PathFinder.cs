@@ -355,8 +355,8 @@ public sealed partial class PathFinder {
     }
     /// <summary>
     /// Here end is a direction vector, not a point. The check returns true when a side cell is
-    /// blocked but the cell diagonally ahead on that side is free, which marks a forced neighbour.
-    /// It returns false when the cell ahead is blocked.
+    /// blocked but the cell diagonally ahead on that side is free, which marks a forced neighbour,
+    /// also when the cell ahead is blocked: the diagonal move reaches it around the wall's end.
     /// </summary>
     public bool HasDiagonalCut(Point start, Point end) {	// 掐角检查. 如端点左/右下有物体, 不允许斜角移动(只做临近点进入检查, 点本身会在扩展前被阻挡调除
         Point forward, left;
@@ -366,9 +366,6 @@ public sealed partial class PathFinder {
         var forwardLeft = forward.Offset(end.GetY(), end.GetX());		// 去的点向左
         var forwardRight = forward.Offset(-end.GetY(), -end.GetX());	// 去的点向右
 
-        if (IsBlocked(forward)) {
-            return false;							// 进入一般性检查
-        }
         if(IsBlocked(left) && !IsBlocked(forwardLeft) || IsBlocked(right) && !IsBlocked(forwardRight)) {
             return true; }							// 避免死角倒角返回( 如在终点左下的有障碍..."左下死角", 如果起点不在"左下". 如果这种情况返回true则会进入这个"死角"
 
@@ -399,7 +396,7 @@ public sealed partial class PathFinder {
             }
 
             var ahead = start.Offset(end.GetX(), end.GetY());	// 前方点
-            if (IsBlocked(start) || IsBlocked(ahead)) {         // 如果点和前方点是阻挡
+            if (IsBlocked(start) || IsBlocked(ahead) && !HasDiagonalCut(start, end)) {	// 如果点和前方点是阻挡, unless a side opens past the wall
                 return false;                                   // 找旁边
             }
         } while (!HasDiagonalCut(start, end));                  // 只是这样为了规避，调回来检查掐角

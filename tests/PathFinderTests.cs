@@ -95,4 +95,21 @@ public class PathFinderTests
 
         Assert.Equal(new[] { new Point(0, 0, 0), new Point(1, 0, 0), new Point(2, 0, 0), new Point(3, 1, 0), new Point(3, 2, 0), new Point(3, 3, 0) }, result.Segments);
     }
+
+    [Fact]
+    public void FindJumpPathTurnsAtAForcedNeighbourBeforeAWall()
+    {
+        // A 3x3 board: from the goal (2,2) the jump down stops at (2,1), in front of the wall at
+        // (2,0), because the way on runs diagonally past the wall's end to (1,0).
+        var walls = new[] { new Point(0, 1, 0), new Point(1, 1, 0), new Point(2, 0, 0) };
+        var finder = new PathFinder();
+        finder.SetMapSize(2, 2);
+        finder.SetMaxStep(1);
+        finder.SetWeight(1);
+        finder.SetBlockCheck(p => walls.Contains(p));
+        var result = finder.FindJumpPath(new Point(0, 0, 0), new Point(2, 2, 0));
+
+        Assert.True(result.IsPaused);
+        Assert.Equal(new[] { new Point(0, 0, 0), new Point(1, 0, 0), new Point(2, 1, 0), new Point(2, 2, 0) }, result.Segments);
+    }
 }
