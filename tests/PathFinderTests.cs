@@ -42,6 +42,17 @@ public class PathFinderTests
         return finder;
     }
 
+    // A square board with its coordinates running 0..size and the given cells walled.
+    static PathFinder BoardWithWalls(uint size, Point[] walls)
+    {
+        var finder = new PathFinder();
+        finder.SetMapSize(size, size);
+        finder.SetMaxStep(1);
+        finder.SetWeight(1);
+        finder.SetBlockCheck(p => walls.Contains(p));
+        return finder;
+    }
+
     static WorldState Find(PathFinder finder, string algorithm, Point start, Point end)
     {
         switch (algorithm)
@@ -86,11 +97,7 @@ public class PathFinderTests
         // A 4x4 board where the search, run from the goal, first reaches (3,1) from (2,2) and
         // later more cheaply from (3,2).
         var walls = new[] { new Point(0, 1, 0), new Point(1, 1, 0), new Point(2, 1, 0), new Point(1, 3, 0) };
-        var finder = new PathFinder();
-        finder.SetMapSize(3, 3);
-        finder.SetMaxStep(1);
-        finder.SetWeight(1);
-        finder.SetBlockCheck(p => walls.Contains(p));
+        var finder = BoardWithWalls(3, walls);
         var result = finder.FindPath(new Point(0, 0, 0), new Point(3, 3, 0));
 
         Assert.Equal(new[] { new Point(0, 0, 0), new Point(1, 0, 0), new Point(2, 0, 0), new Point(3, 1, 0), new Point(3, 2, 0), new Point(3, 3, 0) }, result.Segments);
@@ -102,11 +109,7 @@ public class PathFinderTests
         // A 3x3 board: from the goal (2,2) the jump down stops at (2,1), in front of the wall at
         // (2,0), because the way on runs diagonally past the wall's end to (1,0).
         var walls = new[] { new Point(0, 1, 0), new Point(1, 1, 0), new Point(2, 0, 0) };
-        var finder = new PathFinder();
-        finder.SetMapSize(2, 2);
-        finder.SetMaxStep(1);
-        finder.SetWeight(1);
-        finder.SetBlockCheck(p => walls.Contains(p));
+        var finder = BoardWithWalls(2, walls);
         var result = finder.FindJumpPath(new Point(0, 0, 0), new Point(2, 2, 0));
 
         Assert.True(result.IsPaused);
