@@ -149,10 +149,9 @@ public sealed partial class PathFinder {
             visited[position.ToKey()] = current;
 
             // 如果终点已经在探索节点, 则找到
-            var currentPosition = current.GetPosition();
 			// The goal test is done when a node is taken from the open collection, not when it is
 			// added. A cheaper route found later can still update costs before the node is taken.
-			if (currentPosition.Equals(start)) {
+			if (position.Equals(start)) {
                 found = true;
                 break;
             }
@@ -275,8 +274,7 @@ public sealed partial class PathFinder {
             visited[position.ToKey()] = current;
 
             // 如果终点已经在探索节点, 则找到
-            var currentPosition = current.GetPosition();
-            if (currentPosition.Equals(start)) {
+            if (position.Equals(start)) {
                 found = true;
                 break;
             }
@@ -286,16 +284,14 @@ public sealed partial class PathFinder {
             float scale = progressCurve(weight, step, maxSteps);
             for (var dir = 0; dir < GetNeighborCount(); ++dir) {	// 向每个方向探索
                 var next = position;								// 基于最近点探索
-                // Directions 0-3 (the straight ones) go to TryJumpDiagonal and 4-7 (the diagonals)
-                // go to TryJumpStraight, the reverse of what the names suggest.
                 if(dir < 4) {
                     var jumped = next;
-                    if(TryJumpDiagonal(ref jumped, directions[dir], start)) {
+                    if(TryJumpStraight(ref jumped, directions[dir], start)) {
                         next = jumped;
                     }
                 }else{
                     var jumped = next;
-                    if(TryJumpStraight(ref jumped, directions[dir], start)) {
+                    if(TryJumpDiagonal(ref jumped, directions[dir], start)) {
                         next = jumped;
                     }
                 }
@@ -354,30 +350,30 @@ public sealed partial class PathFinder {
         };
     }
     /// <summary>
-    /// Here end is a direction vector, not a point. The check returns true when a side cell is
-    /// blocked but the cell diagonally ahead on that side is free, which marks a forced neighbour,
-    /// also when the cell ahead is blocked: the diagonal move reaches it around the wall's end.
+    /// For a straight move direction, the check returns true when a side cell is blocked but the
+    /// cell diagonally ahead on that side is free, which marks a forced neighbour, also when the
+    /// cell ahead is blocked: the diagonal move reaches it around the wall's end.
     /// </summary>
-    public bool HasDiagonalCut(Point start, Point end) {	// 掐角检查. 如端点左/右下有物体, 不允许斜角移动(只做临近点进入检查, 点本身会在扩展前被阻挡调除
+    public bool HasDiagonalCut(Point start, Point direction) {	// 掐角检查. 如端点左/右下有物体, 不允许斜角移动(只做临近点进入检查, 点本身会在扩展前被阻挡调除
         Point forward, left;
-        forward = start.Offset(end.GetX(), end.GetY());			// 转过来点
-        left = start.Offset(end.GetY(), end.GetX());			// 转过来后左边点
-        var right = start.Offset(-end.GetY(), -end.GetX());		// 转过来后右边点
-        var forwardLeft = forward.Offset(end.GetY(), end.GetX());		// 去的点向左
-        var forwardRight = forward.Offset(-end.GetY(), -end.GetX());	// 去的点向右
+        forward = start.Offset(direction.GetX(), direction.GetY());			// 转过来点
+        left = start.Offset(direction.GetY(), direction.GetX());			// 转过来后左边点
+        var right = start.Offset(-direction.GetY(), -direction.GetX());		// 转过来后右边点
+        var forwardLeft = forward.Offset(direction.GetY(), direction.GetX());		// 去的点向左
+        var forwardRight = forward.Offset(-direction.GetY(), -direction.GetX());	// 去的点向右
 
         if(IsBlocked(left) && !IsBlocked(forwardLeft) || IsBlocked(right) && !IsBlocked(forwardRight)) {
             return true; }							// 避免死角倒角返回( 如在终点左下的有障碍..."左下死角", 如果起点不在"左下". 如果这种情况返回true则会进入这个"死角"
 
         return false;
     }
-    public bool HasStraightCut(Point start, Point end) {	// 掐角检查(4方向)
+    public bool HasStraightCut(Point start, Point direction) {	// 掐角检查(4方向)
         Point forward, left, right, forwardLeft, forwardRight;
-        forward = start.Offset(end.GetX(), end.GetY());			// 转过来点
-        left = start.Offset(-end.GetX(), 0);					// 转过来后左边点
-        right = start.Offset(0, -end.GetY());					// 转过来后右边点
-        forwardLeft = forward.Offset(-2 * end.GetX(), 0);		// 去的点向左
-        forwardRight = forward.Offset(0, -2 * end.GetY());		// 去的点向右
+        forward = start.Offset(direction.GetX(), direction.GetY());			// 转过来点
+        left = start.Offset(-direction.GetX(), 0);					// 转过来后左边点
+        right = start.Offset(0, -direction.GetY());					// 转过来后右边点
+        forwardLeft = forward.Offset(-2 * direction.GetX(), 0);		// 去的点向左
+        forwardRight = forward.Offset(0, -2 * direction.GetY());		// 去的点向右
 
         if (IsBlocked(forward)) {					// 进入一般性检查
             return false;
@@ -387,26 +383,26 @@ public sealed partial class PathFinder {
 
         return false;
     }
-    public bool TryJumpDiagonal(ref Point start, Point end, Point goal) {	// 直线方向移动(规避优先)
+    public bool TryJumpStraight(ref Point start, Point direction, Point goal) {	// 直线方向移动(规避优先)
         do {
             // Point is a value type and Add returns a new point, as in FindPath.
-            start = start.Add(end);                        		// 移动
+            start = start.Add(direction);                        		// 移动
             if (start.Equals(goal)) {               			// 是否直线点
                 return true;
             }
 
-            var ahead = start.Offset(end.GetX(), end.GetY());	// 前方点
-            if (IsBlocked(start) || IsBlocked(ahead) && !HasDiagonalCut(start, end)) {	// 如果点和前方点是阻挡, unless a side opens past the wall
+            var ahead = start.Offset(direction.GetX(), direction.GetY());	// 前方点
+            if (IsBlocked(start) || IsBlocked(ahead) && !HasDiagonalCut(start, direction)) {	// 如果点和前方点是阻挡, unless a side opens past the wall
                 return false;                                   // 找旁边
             }
-        } while (!HasDiagonalCut(start, end));                  // 只是这样为了规避，调回来检查掐角
+        } while (!HasDiagonalCut(start, direction));                  // 只是这样为了规避，调回来检查掐角
 
         // This is reached only when a forced neighbour is found; start then holds that cell.
         return true;           								// 直线点未找到, 已经为斜向
     }
-    public bool TryJumpStraight(ref Point start, Point end, Point goal) {	// 斜向移动(规避优先)
+    public bool TryJumpDiagonal(ref Point start, Point direction, Point goal) {	// 斜向移动(规避优先)
         do {
-            start = start.Add(end);                        		// 移动
+            start = start.Add(direction);                        		// 移动
             if (start.Equals(goal)) {               			// 是否直线点
                 return true;
             }
@@ -416,17 +412,17 @@ public sealed partial class PathFinder {
 
             Point side = start;                      			// 横向找直线
             // Side steps back one cell, so the straight scan's first move lands on start again.
-            side = side.Subtract(end.Offset(0, -end.GetY()));
-            if(TryJumpDiagonal(ref side, end.Offset(0, -end.GetY()), goal)) {
+            side = side.Subtract(direction.Offset(0, -direction.GetY()));
+            if(TryJumpStraight(ref side, direction.Offset(0, -direction.GetY()), goal)) {
                 return true;
             }
 
             side = start;                      					// 纵向找直线
-            side = side.Subtract(end.Offset(-end.GetX(), 0));
-            if(TryJumpDiagonal(ref side, end.Offset(-end.GetX(), 0), goal)) {
+            side = side.Subtract(direction.Offset(-direction.GetX(), 0));
+            if(TryJumpStraight(ref side, direction.Offset(-direction.GetX(), 0), goal)) {
                 return true;
             }
-        } while (!HasStraightCut(start, end));                	// 只是这样为了规避，调回来检查掐角
+        } while (!HasStraightCut(start, direction));                	// 只是这样为了规避，调回来检查掐角
 
         return true;      										// 直线点未找到, 已经为"横/纵向"
     }
