@@ -275,7 +275,7 @@ public sealed partial class MainForm2 : Form
         
         numbers = new StringBuilder();
         
-        if(sim.IsPaused)
+        if(sim.Found)
         {
             numbers.Append("Reset "); 
         }else{
@@ -283,9 +283,9 @@ public sealed partial class MainForm2 : Form
         }
         numbers.Append("Nodes Simulated: "+ Maze.Width.ToString() + "x" + Maze.Height.ToString() +"}");
         
-        numbers.Append("Actual: "+ sim.Segments.Count.ToString() +"}");
-        numbers.Append("Links Spotted: {"+ sim.Entities.Count.ToString() +"}");
-        numbers.Append("Time: {"+ sim.Score.ToString() +"}");
+        numbers.Append("Actual: "+ sim.Path.Count.ToString() +"}");
+        numbers.Append("Links Spotted: {"+ sim.Tree.Count.ToString() +"}");
+        numbers.Append("Time: {"+ sim.MaxDepth.ToString() +"}");
         numbers.Append("Cost: {"+ sim.Elapsed.ToString() +"}");
 
 
@@ -936,7 +936,7 @@ internal sealed partial class Program
 
         q.SetBlockCheck(new PathFinder.BlockPredicate(a.IsBlocked));
         
-        foreach(Point N in q.FindPath(new Point(0,0,0), new Point(10,10,0)).Segments)
+        foreach(Point N in q.FindPath(new Point(0,0,0), new Point(10,10,0)).Path)
         {
             // Points outside 0 to 10 would fall outside the 11 by 11 array, so they are only
             // printed, not stored.

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 public sealed partial class MainForm2 : Form
 {
     /// <summary>
-    /// Iterator that marks each in-bounds entity cell 5, then each in-bounds trail cell 4, in
+    /// Iterator that marks each in-bounds tree cell 5, then each in-bounds path cell 4, in
     /// Maze.Cells and yields every write so the caller can redraw it. Cells are written lazily, so
     /// nothing changes until the sequence is enumerated.
     /// </summary>
@@ -15,8 +15,8 @@ public sealed partial class MainForm2 : Form
     {
         /// <summary>
         /// Values: -2 fresh enumerable, 0 ready to start, -1 finished or not yet holding an
-        /// enumerator, -3 walking entities, -4 walking segments, 1 and 2 paused after yielding an
-        /// entity or a segment.
+        /// enumerator, -3 walking the tree, -4 walking the path, 1 and 2 paused after yielding a
+        /// tree node or a path cell.
         /// </summary>
         private int state;
         private readonly int initialThreadId;
@@ -24,8 +24,8 @@ public sealed partial class MainForm2 : Form
         private CellChange current;
         private uint width;
         private uint height;
-        private Dictionary<ulong, SearchNode>.Enumerator entityEnumerator;
-        private List<Point>.Enumerator segmentEnumerator;
+        private Dictionary<ulong, SearchNode>.Enumerator treeEnumerator;
+        private List<Point>.Enumerator pathEnumerator;
 
         [DebuggerHidden]
         public CellChangeEnumerator(int state)
@@ -55,13 +55,13 @@ public sealed partial class MainForm2 : Form
                 {
                     case 0:
                         // Held at -1 while the setup runs, so an exception thrown before the
-                        // entity enumerator exists leaves Dispose nothing to release.
+                        // tree enumerator exists leaves Dispose nothing to release.
                         state = -1;
                         // Bounds are read once, so later size changes do not take effect
                         // mid-enumeration.
                         width = Maze.Width;
                         height = Maze.Height;
-                        entityEnumerator = owner.CurrentResult.Entities.GetEnumerator();
+                        treeEnumerator = owner.CurrentResult.Tree.GetEnumerator();
                         state = -3;
                         break;
                     case 1:
@@ -77,9 +77,9 @@ public sealed partial class MainForm2 : Form
 
                 if (state == -3)
                 {
-                    while (entityEnumerator.MoveNext())
+                    while (treeEnumerator.MoveNext())
                     {
-                        KeyValuePair<ulong, SearchNode> entry = entityEnumerator.Current;
+                        KeyValuePair<ulong, SearchNode> entry = treeEnumerator.Current;
                         Point position = entry.Value.GetPosition();
                         // Out-of-range positions are skipped rather than clamped; the checks use
                         // the unsigned width and height.
@@ -98,34 +98,34 @@ public sealed partial class MainForm2 : Form
                         return true;
                     }
 
-                    // Entities are fully done before segments start, so a segment on an entity's
+                    // The tree is fully done before the path starts, so a path cell on a tree node's
                     // cell overwrites its 5 with 4.
-                    FinishEntities();
-                    entityEnumerator = default(Dictionary<ulong, SearchNode>.Enumerator);
-                    segmentEnumerator = owner.CurrentResult.Segments.GetEnumerator();
+                    FinishTree();
+                    treeEnumerator = default(Dictionary<ulong, SearchNode>.Enumerator);
+                    pathEnumerator = owner.CurrentResult.Path.GetEnumerator();
                     state = -4;
                 }
 
-                while (segmentEnumerator.MoveNext())
+                while (pathEnumerator.MoveNext())
                 {
-                    Point segment = segmentEnumerator.Current;
-                    if (segment.GetX() >= width || segment.GetY() >= height)
+                    Point step = pathEnumerator.Current;
+                    if (step.GetX() >= width || step.GetY() >= height)
                         continue;
 
-                    Maze.Cells[segment.GetX(), segment.GetY()] = 4;
+                    Maze.Cells[step.GetX(), step.GetY()] = 4;
                     current = new CellChange
                     {
                         CellValue = 4,
-                        PositionX = segment.GetX(),
-                        PositionY = segment.GetY()
+                        PositionX = step.GetX(),
+                        PositionY = step.GetY()
                     };
                     state = 2;
                     handled = true;
                     return true;
                 }
 
-                FinishSegments();
-                segmentEnumerator = default(List<Point>.Enumerator);
+                FinishPath();
+                pathEnumerator = default(List<Point>.Enumerator);
                 handled = true;
                 return false;
             }
@@ -138,24 +138,24 @@ public sealed partial class MainForm2 : Form
             }
         }
 
-        private void FinishEntities()
+        private void FinishTree()
         {
             state = -1;
-            entityEnumerator.Dispose();
+            treeEnumerator.Dispose();
         }
 
-        private void FinishSegments()
+        private void FinishPath()
         {
             state = -1;
-            segmentEnumerator.Dispose();
+            pathEnumerator.Dispose();
         }
 
         public void Dispose()
         {
             if (state == -3)
-                FinishEntities();
+                FinishTree();
             else if (state == -4)
-                FinishSegments();
+                FinishPath();
         }
 
         void IEnumerator.Reset()

@@ -227,11 +227,11 @@ public sealed partial class PathFinder {
         }
 
         return new WorldState() {					// 寻路结果
-            IsPaused = found,						// 是否找到
-            Segments = path,						// 路径
-            Positions = costSet,					// 成本表
-            Entities = tree,                   		// 探索树
-            Score = depth,                   		// 最大深度
+            Found = found,						// 是否找到
+            Path = path,						// 路径
+            OpenCells = costSet,					// 成本表
+            Tree = tree,                   		// 探索树
+            MaxDepth = depth,                   		// 最大深度
         };
     }
     /// <summary>
@@ -342,11 +342,11 @@ public sealed partial class PathFinder {
         }
 
         return new WorldState() {					// 寻路结果
-            IsPaused = found,						// 是否找到
-            Segments = path,						// 路径
-            Positions = costSet,					// 成本表
-            Entities = tree,                   		// 探索树
-            Score = depth							// 最大深度
+            Found = found,						// 是否找到
+            Path = path,						// 路径
+            OpenCells = costSet,					// 成本表
+            Tree = tree,                   		// 探索树
+            MaxDepth = depth							// 最大深度
         };
     }
     /// <summary>
@@ -556,11 +556,11 @@ public sealed partial class PathFinder {
         }
 
         return new WorldState() {					// 寻路结果
-            IsPaused = found,						// 是否找到
-            Segments = path,						// 路径
-            Positions = costSet,					// 成本表
-            Entities = tree,                   		// 探索树
-            Score = depth,              			// 最大深度
+            Found = found,						// 是否找到
+            Path = path,						// 路径
+            OpenCells = costSet,					// 成本表
+            Tree = tree,                   		// 探索树
+            MaxDepth = depth,              			// 最大深度
         };
     }
 }

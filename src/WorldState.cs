@@ -1,15 +1,15 @@
 public struct WorldState
 {
     /// <summary>
-    /// Set of positions, so a point appears at most once.
+    /// The cells still waiting in the open collection when the search ended.
     /// </summary>
-    public System.Collections.Generic.HashSet<Point> Positions;
-    public System.Collections.Generic.List<Point> Segments;
+    public System.Collections.Generic.HashSet<Point> OpenCells;
+    public System.Collections.Generic.List<Point> Path;
     /// <summary>
-    /// Entities are keyed by a ulong id.
+    /// The search tree's nodes, keyed by Point.ToKey().
     /// </summary>
-    public System.Collections.Generic.Dictionary<ulong, SearchNode> Entities;
+    public System.Collections.Generic.Dictionary<ulong, SearchNode> Tree;
     public double Elapsed;
-    public int Score;
-    public bool IsPaused;
+    public int MaxDepth;
+    public bool Found;
 }

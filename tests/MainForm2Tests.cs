@@ -33,12 +33,12 @@ public class MainForm2Tests
                 tick.Invoke(form, new object[] { null, null });
             }
 
-            Assert.True(form.CurrentResult.IsPaused);
+            Assert.True(form.CurrentResult.Found);
             Assert.True(Count(4) > 0);
             Assert.True(Count(5) > 0);
             var stats = Field<RichTextBox>(form, "StatsBox").Text;
             Assert.Contains("Nodes Simulated: 39x39", stats);
-            Assert.Contains("Actual: " + form.CurrentResult.Segments.Count, stats);
+            Assert.Contains("Actual: " + form.CurrentResult.Path.Count, stats);
 
             Field<Button>(form, "StopButton").PerformClick();
             Assert.Equal(board, Maze.Cells);
@@ -68,7 +68,7 @@ public class MainForm2Tests
             Maze.InitializeWithWalls(39, 39, hop, 0);
 
         Assert.True(Count(1) > 0);
-        Assert.True(Maze.Solve(1, true, 2, 0, 1, 1).IsPaused);
+        Assert.True(Maze.Solve(1, true, 2, 0, 1, 1).Found);
     }
 
     [Fact]

@@ -72,11 +72,11 @@ public class PathFinderTests
         var finder = WalledBoard();
         var result = Find(finder, algorithm, new Point(0, 0, 0), new Point(6, 0, 0));
 
-        Assert.True(result.IsPaused);
-        Assert.Equal(new Point(0, 0, 0), result.Segments.First());
-        Assert.Equal(new Point(6, 0, 0), result.Segments.Last());
-        Assert.Contains(result.Segments, p => p.GetY() == 6);
-        Assert.DoesNotContain(result.Segments, p => p.GetX() == 3 && p.GetY() < 6);
+        Assert.True(result.Found);
+        Assert.Equal(new Point(0, 0, 0), result.Path.First());
+        Assert.Equal(new Point(6, 0, 0), result.Path.Last());
+        Assert.Contains(result.Path, p => p.GetY() == 6);
+        Assert.DoesNotContain(result.Path, p => p.GetX() == 3 && p.GetY() < 6);
     }
 
     [Theory]
@@ -87,8 +87,8 @@ public class PathFinderTests
     {
         var result = Find(WalledBoard(), algorithm, new Point(0, 0, 0), new Point(3, 2, 0));
 
-        Assert.Null(result.Segments);
-        Assert.False(result.IsPaused);
+        Assert.Null(result.Path);
+        Assert.False(result.Found);
     }
 
     [Fact]
@@ -100,7 +100,7 @@ public class PathFinderTests
         var finder = BoardWithWalls(3, walls);
         var result = finder.FindPath(new Point(0, 0, 0), new Point(3, 3, 0));
 
-        Assert.Equal(new[] { new Point(0, 0, 0), new Point(1, 0, 0), new Point(2, 0, 0), new Point(3, 1, 0), new Point(3, 2, 0), new Point(3, 3, 0) }, result.Segments);
+        Assert.Equal(new[] { new Point(0, 0, 0), new Point(1, 0, 0), new Point(2, 0, 0), new Point(3, 1, 0), new Point(3, 2, 0), new Point(3, 3, 0) }, result.Path);
     }
 
     [Fact]
@@ -112,7 +112,7 @@ public class PathFinderTests
         var finder = BoardWithWalls(2, walls);
         var result = finder.FindJumpPath(new Point(0, 0, 0), new Point(2, 2, 0));
 
-        Assert.True(result.IsPaused);
-        Assert.Equal(new[] { new Point(0, 0, 0), new Point(1, 0, 0), new Point(2, 1, 0), new Point(2, 2, 0) }, result.Segments);
+        Assert.True(result.Found);
+        Assert.Equal(new[] { new Point(0, 0, 0), new Point(1, 0, 0), new Point(2, 1, 0), new Point(2, 2, 0) }, result.Path);
     }
 }
