@@ -18,19 +18,19 @@ public sealed partial class MainForm2 : Form
     private System.Windows.Forms.Button ApplyButton;
     private System.Windows.Forms.ComboBox PresetBox;
     private System.Windows.Forms.ComboBox ModeBox;
-    private System.Windows.Forms.ComboBox ColorBox;
+    private System.Windows.Forms.ComboBox HeuristicBox;
     private System.Windows.Forms.ComboBox OptionBox;
-    private System.Windows.Forms.Label PresetLabel;
+    private System.Windows.Forms.Label BoardLabel;
     private System.Windows.Forms.Label SizeLabel;
     private System.Windows.Forms.Label OptionLabel;
     private System.Windows.Forms.Label ValueLabel;
     private System.Windows.Forms.ComboBox ValueBox;
-    private System.Windows.Forms.Label CountLabel;
+    private System.Windows.Forms.Label WeightLabel;
     private System.Windows.Forms.Button StartButton;
     private System.Windows.Forms.Label StatsLabel;
     private System.Windows.Forms.RichTextBox StatsBox;
-    private System.Windows.Forms.ComboBox ShapeBox;
-    private System.Windows.Forms.Label ShapeLabel;
+    private System.Windows.Forms.ComboBox DirectionsBox;
+    private System.Windows.Forms.Label DirectionsLabel;
     private System.Windows.Forms.ComboBox RateBox;
     private System.Windows.Forms.Label SpeedCaption;
     private System.Windows.Forms.Button StopButton;
@@ -45,11 +45,11 @@ public sealed partial class MainForm2 : Form
     private System.Windows.Forms.Label BlueLegend;
     private System.Windows.Forms.Label LegendNote;
     private System.Windows.Forms.Label GreenLegend;
-    private System.Windows.Forms.Label ResultLabel;
+    private System.Windows.Forms.Label MovesLabel;
     private System.Windows.Forms.Label LightGreenLegend;
-    private System.Windows.Forms.Label WidthLabel;
-    private System.Windows.Forms.ComboBox EdgeBox;
-    private System.Windows.Forms.Label HeightLabel;
+    private System.Windows.Forms.Label SearchLabel;
+    private System.Windows.Forms.ComboBox MovesBox;
+    private System.Windows.Forms.Label HeuristicLabel;
     private System.Windows.Forms.ComboBox ModeSelector;
     private System.Windows.Forms.Label ContextLabel;
     private System.Windows.Forms.ContextMenuStrip contextMenu;
@@ -57,7 +57,7 @@ public sealed partial class MainForm2 : Form
     private System.Windows.Forms.Timer animationTimer;
     private System.Windows.Forms.ComboBox SpeedBox;
     private System.Windows.Forms.Label SpeedLabel;
-    private System.Windows.Forms.Label CountCaption;
+    private System.Windows.Forms.Label MaxStepLabel;
     private System.Windows.Forms.ComboBox CountBox;
     
     public MainForm2()
@@ -111,10 +111,10 @@ public sealed partial class MainForm2 : Form
         ValueBox.SelectedIndex = 1;
         OptionBox.SelectedIndex = 0;
         ModeBox.SelectedIndex = 1;
-        ColorBox.SelectedIndex = 2;
-        ShapeBox.SelectedIndex = 0;
+        HeuristicBox.SelectedIndex = 2;
+        DirectionsBox.SelectedIndex = 0;
         RateBox.SelectedIndex = 0;
-        EdgeBox.SelectedIndex =0;
+        MovesBox.SelectedIndex =0;
         // Index 29 is a speed of 30 steps per second. This needs FillSpeedOptions to have run
         // first.
         SpeedBox.SelectedIndex = 29;
@@ -143,10 +143,10 @@ public sealed partial class MainForm2 : Form
         // sizing in OnPaint, or the animated cells would not line up with the grid.
         int width  = R.Width - (int)(R.Width * 0.22);
         int height = R.Height;
-        uint Rows = Maze.Width;
-        int  Cols = (int)Maze.Height;
-        float dx = (float)width/(float)Rows;
-        float dy = (float)height/(float)Cols;
+        uint columns = Maze.Width;
+        int  rows = (int)Maze.Height;
+        float dx = (float)width/(float)columns;
+        float dy = (float)height/(float)rows;
         int x = (int)(state.Agent.PositionX * dx);
         int y = (int)(state.Agent.PositionY * dy);
         // The cell is inset by 1 px on each side, so a line of background shows between
@@ -168,19 +168,19 @@ public sealed partial class MainForm2 : Form
             Rectangle R = this.ClientRectangle;
             int width  = R.Width - (int)(R.Width * 0.22);
             int height = R.Height;
-            uint Rows = Maze.Width;
-            int  Cols = (int)Maze.Height;
-            float dx = (float)width/(float)Rows;
-            float dy = (float)height/(float)Cols;
+            uint columns = Maze.Width;
+            int  rows = (int)Maze.Height;
+            float dx = (float)width/(float)columns;
+            float dy = (float)height/(float)rows;
             Graphics graphics = e.Graphics;
             Pen pen = new Pen(Brushes.Red);
             pen.Width = 2;
             graphics.DrawRectangle(pen,0,0,width,height);
             pen.Dispose();
             
-            for (int X = 0; X < (long)Rows; X++)
+            for (int X = 0; X < (long)columns; X++)
             {
-                for (int Y = 0; Y < (long)Cols; Y++)
+                for (int Y = 0; Y < (long)rows; Y++)
                 {
                     int x = (int)((X) * dx);
                     int y = (int)((Y) * dy);
@@ -217,19 +217,19 @@ public sealed partial class MainForm2 : Form
         }
     }
 
-    private void OnRunClick(object sender,EventArgs e)
+    private void OnApplyClick(object sender,EventArgs e)
     {
         // Generates Node Space for use.
         this.InvokeOnClick(StopButton,null);
-        uint rowCol = 0;
-        uint cols = 0;
+        uint width = 0;
+        uint height = 0;
         // The preset text is expected to be "width*height". If it does not split into exactly two
         // parts, both sizes stay 0.
-        string[] arrColRow = PresetBox.Text.Split('*');
-        if(arrColRow.Length==2)
+        string[] sizes = PresetBox.Text.Split('*');
+        if(sizes.Length==2)
         {
-            rowCol = Convert.ToUInt32(arrColRow[0]);
-            cols   = Convert.ToUInt32(arrColRow[1]);
+            width  = Convert.ToUInt32(sizes[0]);
+            height = Convert.ToUInt32(sizes[1]);
             
         }
         
@@ -237,16 +237,16 @@ public sealed partial class MainForm2 : Form
         {
             // This mode's items end in "%" (see OnModeChanged), so dropping the last character
             // turns "25%" into 25.
-            int rand = Convert.ToInt32(ValueBox.Text.Substring(0,ValueBox.Text.Length-1));
+            int percent = Convert.ToInt32(ValueBox.Text.Substring(0,ValueBox.Text.Length-1));
             int point = OptionBox.SelectedIndex > 0 ? 1 : 0;
-            Maze.Initialize(rowCol, cols, rand, point );
+            Maze.Initialize(width, height, percent, point );
         }else if(ModeSelector.SelectedIndex == 1)
         {
             int point = OptionBox.SelectedIndex > 0 ? 1 : 0;
-            Maze.InitializeWithGenerator(rowCol, cols, ValueBox.SelectedIndex, point );
+            Maze.InitializeWithGenerator(width, height, ValueBox.SelectedIndex, point );
         }else{
             int point = OptionBox.SelectedIndex > 0 ? 1 : 0;
-            Maze.InitializeWithWalls(rowCol, cols, ValueBox.SelectedIndex, point );
+            Maze.InitializeWithWalls(width, height, ValueBox.SelectedIndex, point );
         }
         
         this.Invalidate();
@@ -258,20 +258,20 @@ public sealed partial class MainForm2 : Form
         // solver starts from the cells set by the last Apply.
         this.InvokeOnClick(StopButton,null);
         
-        int pathProp = ModeBox.SelectedIndex;
+        int algorithm = ModeBox.SelectedIndex;
         
         StringBuilder numbers;
         
         WorldState sim;
         
-        int broadcast = ColorBox.SelectedIndex;
-        int sourceModel = ShapeBox.SelectedIndex;
-        float value = (float)Convert.ToDouble(RateBox.Text);
-        int behaviour = EdgeBox.SelectedIndex;
-        int sleep = Convert.ToInt32(CountBox.Text);
+        int heuristic = HeuristicBox.SelectedIndex;
+        int directions = DirectionsBox.SelectedIndex;
+        float weight = (float)Convert.ToDouble(RateBox.Text);
+        int jump = MovesBox.SelectedIndex;
+        int maxStep = Convert.ToInt32(CountBox.Text);
         
-        // The ShapeBox choice is passed as a flag: true only for its first entry.
-        sim = Maze.Solve(pathProp, sourceModel == 0, broadcast, behaviour, sleep, value);
+        // The DirectionsBox choice is passed as a flag: true only for its first entry.
+        sim = Maze.Solve(algorithm, directions == 0, heuristic, jump, maxStep, weight);
         
         numbers = new StringBuilder();
         
@@ -364,19 +364,19 @@ public sealed partial class MainForm2 : Form
         this.ApplyButton = new System.Windows.Forms.Button();
         this.PresetBox = new System.Windows.Forms.ComboBox();
         this.ModeBox = new System.Windows.Forms.ComboBox();
-        this.ColorBox = new System.Windows.Forms.ComboBox();
+        this.HeuristicBox = new System.Windows.Forms.ComboBox();
         this.OptionBox = new System.Windows.Forms.ComboBox();
-        this.PresetLabel = new System.Windows.Forms.Label();
+        this.BoardLabel = new System.Windows.Forms.Label();
         this.SizeLabel = new System.Windows.Forms.Label();
         this.OptionLabel = new System.Windows.Forms.Label();
         this.ValueLabel = new System.Windows.Forms.Label();
         this.ValueBox = new System.Windows.Forms.ComboBox();
-        this.CountLabel = new System.Windows.Forms.Label();
+        this.WeightLabel = new System.Windows.Forms.Label();
         this.StartButton = new System.Windows.Forms.Button();
         this.StatsLabel = new System.Windows.Forms.Label();
         this.StatsBox = new System.Windows.Forms.RichTextBox();
-        this.ShapeBox = new System.Windows.Forms.ComboBox();
-        this.ShapeLabel = new System.Windows.Forms.Label();
+        this.DirectionsBox = new System.Windows.Forms.ComboBox();
+        this.DirectionsLabel = new System.Windows.Forms.Label();
         this.RateBox = new System.Windows.Forms.ComboBox();
         this.SpeedCaption = new System.Windows.Forms.Label();
         this.StopButton = new System.Windows.Forms.Button();
@@ -391,11 +391,11 @@ public sealed partial class MainForm2 : Form
         this.BlueLegend = new System.Windows.Forms.Label();
         this.LegendNote = new System.Windows.Forms.Label();
         this.GreenLegend = new System.Windows.Forms.Label();
-        this.ResultLabel = new System.Windows.Forms.Label();
+        this.MovesLabel = new System.Windows.Forms.Label();
         this.LightGreenLegend = new System.Windows.Forms.Label();
-        this.WidthLabel = new System.Windows.Forms.Label();
-        this.EdgeBox = new System.Windows.Forms.ComboBox();
-        this.HeightLabel = new System.Windows.Forms.Label();
+        this.SearchLabel = new System.Windows.Forms.Label();
+        this.MovesBox = new System.Windows.Forms.ComboBox();
+        this.HeuristicLabel = new System.Windows.Forms.Label();
         this.ModeSelector = new System.Windows.Forms.ComboBox();
         this.ContextLabel = new System.Windows.Forms.Label();
         this.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -403,7 +403,7 @@ public sealed partial class MainForm2 : Form
         this.animationTimer = new System.Windows.Forms.Timer(this.components);
         this.SpeedBox = new System.Windows.Forms.ComboBox();
         this.SpeedLabel = new System.Windows.Forms.Label();
-        this.CountCaption = new System.Windows.Forms.Label();
+        this.MaxStepLabel = new System.Windows.Forms.Label();
         this.CountBox = new System.Windows.Forms.ComboBox();
         this.contextMenu.SuspendLayout();
         this.SuspendLayout();
@@ -413,7 +413,7 @@ public sealed partial class MainForm2 : Form
         resources.ApplyResources(this.ApplyButton, "ApplyButton");
         this.ApplyButton.Name = "ApplyButton";
         this.ApplyButton.UseVisualStyleBackColor = true;
-        this.ApplyButton.Click += new System.EventHandler(this.OnRunClick);
+        this.ApplyButton.Click += new System.EventHandler(this.OnApplyClick);
         // 
         // PresetBox
         // 
@@ -456,17 +456,17 @@ public sealed partial class MainForm2 : Form
         resources.ApplyResources(this.ModeBox, "ModeBox");
         this.ModeBox.Name = "ModeBox";
         // 
-        // ColorBox
+        // HeuristicBox
         // 
-        this.ColorBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-        this.ColorBox.FormattingEnabled = true;
-        this.ColorBox.Items.AddRange(new object[] {
-        resources.GetString("ColorBox.Items"),
-        resources.GetString("ColorBox.Items1"),
-        resources.GetString("ColorBox.Items2"),
-        resources.GetString("ColorBox.Items3")});
-        resources.ApplyResources(this.ColorBox, "ColorBox");
-        this.ColorBox.Name = "ColorBox";
+        this.HeuristicBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+        this.HeuristicBox.FormattingEnabled = true;
+        this.HeuristicBox.Items.AddRange(new object[] {
+        resources.GetString("HeuristicBox.Items"),
+        resources.GetString("HeuristicBox.Items1"),
+        resources.GetString("HeuristicBox.Items2"),
+        resources.GetString("HeuristicBox.Items3")});
+        resources.ApplyResources(this.HeuristicBox, "HeuristicBox");
+        this.HeuristicBox.Name = "HeuristicBox";
         // 
         // OptionBox
         // 
@@ -478,10 +478,10 @@ public sealed partial class MainForm2 : Form
         resources.ApplyResources(this.OptionBox, "OptionBox");
         this.OptionBox.Name = "OptionBox";
         // 
-        // PresetLabel
+        // BoardLabel
         // 
-        resources.ApplyResources(this.PresetLabel, "PresetLabel");
-        this.PresetLabel.Name = "PresetLabel";
+        resources.ApplyResources(this.BoardLabel, "BoardLabel");
+        this.BoardLabel.Name = "BoardLabel";
         // 
         // SizeLabel
         // 
@@ -505,10 +505,10 @@ public sealed partial class MainForm2 : Form
         resources.ApplyResources(this.ValueBox, "ValueBox");
         this.ValueBox.Name = "ValueBox";
         // 
-        // CountLabel
+        // WeightLabel
         // 
-        resources.ApplyResources(this.CountLabel, "CountLabel");
-        this.CountLabel.Name = "CountLabel";
+        resources.ApplyResources(this.WeightLabel, "WeightLabel");
+        this.WeightLabel.Name = "WeightLabel";
         // 
         // StartButton
         // 
@@ -527,20 +527,20 @@ public sealed partial class MainForm2 : Form
         resources.ApplyResources(this.StatsBox, "StatsBox");
         this.StatsBox.Name = "StatsBox";
         // 
-        // ShapeBox
+        // DirectionsBox
         // 
-        this.ShapeBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-        this.ShapeBox.FormattingEnabled = true;
-        this.ShapeBox.Items.AddRange(new object[] {
-        resources.GetString("ShapeBox.Items"),
-        resources.GetString("ShapeBox.Items1")});
-        resources.ApplyResources(this.ShapeBox, "ShapeBox");
-        this.ShapeBox.Name = "ShapeBox";
+        this.DirectionsBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+        this.DirectionsBox.FormattingEnabled = true;
+        this.DirectionsBox.Items.AddRange(new object[] {
+        resources.GetString("DirectionsBox.Items"),
+        resources.GetString("DirectionsBox.Items1")});
+        resources.ApplyResources(this.DirectionsBox, "DirectionsBox");
+        this.DirectionsBox.Name = "DirectionsBox";
         // 
-        // ShapeLabel
+        // DirectionsLabel
         // 
-        resources.ApplyResources(this.ShapeLabel, "ShapeLabel");
-        this.ShapeLabel.Name = "ShapeLabel";
+        resources.ApplyResources(this.DirectionsLabel, "DirectionsLabel");
+        this.DirectionsLabel.Name = "DirectionsLabel";
         // 
         // RateBox
         // 
@@ -650,10 +650,10 @@ public sealed partial class MainForm2 : Form
         this.GreenLegend.ForeColor = System.Drawing.Color.LightCyan;
         this.GreenLegend.Name = "GreenLegend";
         // 
-        // ResultLabel
+        // MovesLabel
         // 
-        resources.ApplyResources(this.ResultLabel, "ResultLabel");
-        this.ResultLabel.Name = "ResultLabel";
+        resources.ApplyResources(this.MovesLabel, "MovesLabel");
+        this.MovesLabel.Name = "MovesLabel";
         // 
         // LightGreenLegend
         // 
@@ -662,25 +662,25 @@ public sealed partial class MainForm2 : Form
         this.LightGreenLegend.ForeColor = System.Drawing.Color.LightCyan;
         this.LightGreenLegend.Name = "LightGreenLegend";
         // 
-        // WidthLabel
+        // SearchLabel
         // 
-        resources.ApplyResources(this.WidthLabel, "WidthLabel");
-        this.WidthLabel.Name = "WidthLabel";
+        resources.ApplyResources(this.SearchLabel, "SearchLabel");
+        this.SearchLabel.Name = "SearchLabel";
         // 
-        // EdgeBox
+        // MovesBox
         // 
-        this.EdgeBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-        this.EdgeBox.FormattingEnabled = true;
-        this.EdgeBox.Items.AddRange(new object[] {
-        resources.GetString("EdgeBox.Items"),
-        resources.GetString("EdgeBox.Items1")});
-        resources.ApplyResources(this.EdgeBox, "EdgeBox");
-        this.EdgeBox.Name = "EdgeBox";
+        this.MovesBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+        this.MovesBox.FormattingEnabled = true;
+        this.MovesBox.Items.AddRange(new object[] {
+        resources.GetString("MovesBox.Items"),
+        resources.GetString("MovesBox.Items1")});
+        resources.ApplyResources(this.MovesBox, "MovesBox");
+        this.MovesBox.Name = "MovesBox";
         // 
-        // HeightLabel
+        // HeuristicLabel
         // 
-        resources.ApplyResources(this.HeightLabel, "HeightLabel");
-        this.HeightLabel.Name = "HeightLabel";
+        resources.ApplyResources(this.HeuristicLabel, "HeuristicLabel");
+        this.HeuristicLabel.Name = "HeuristicLabel";
         // 
         // ModeSelector
         // 
@@ -731,10 +731,10 @@ public sealed partial class MainForm2 : Form
         resources.ApplyResources(this.SpeedLabel, "SpeedLabel");
         this.SpeedLabel.Name = "SpeedLabel";
         // 
-        // CountCaption
+        // MaxStepLabel
         // 
-        resources.ApplyResources(this.CountCaption, "CountCaption");
-        this.CountCaption.Name = "CountCaption";
+        resources.ApplyResources(this.MaxStepLabel, "MaxStepLabel");
+        this.MaxStepLabel.Name = "MaxStepLabel";
         // 
         // CountBox
         // 
@@ -771,8 +771,8 @@ public sealed partial class MainForm2 : Form
         resources.ApplyResources(this, "$this");
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
         this.ContextMenuStrip = this.contextMenu;
-        this.Controls.Add(this.WidthLabel);
-        this.Controls.Add(this.ResultLabel);
+        this.Controls.Add(this.SearchLabel);
+        this.Controls.Add(this.MovesLabel);
         this.Controls.Add(this.LightGreenLegend);
         this.Controls.Add(this.LegendNote);
         this.Controls.Add(this.GreenLegend);
@@ -788,23 +788,23 @@ public sealed partial class MainForm2 : Form
         this.Controls.Add(this.StatsBox);
         this.Controls.Add(this.StatsLabel);
         this.Controls.Add(this.ValueLabel);
-        this.Controls.Add(this.HeightLabel);
-        this.Controls.Add(this.CountCaption);
+        this.Controls.Add(this.HeuristicLabel);
+        this.Controls.Add(this.MaxStepLabel);
         this.Controls.Add(this.SpeedCaption);
         this.Controls.Add(this.SpeedLabel);
-        this.Controls.Add(this.ShapeLabel);
+        this.Controls.Add(this.DirectionsLabel);
         this.Controls.Add(this.OptionLabel);
         this.Controls.Add(this.ContextLabel);
-        this.Controls.Add(this.CountLabel);
+        this.Controls.Add(this.WeightLabel);
         this.Controls.Add(this.SizeLabel);
-        this.Controls.Add(this.PresetLabel);
+        this.Controls.Add(this.BoardLabel);
         this.Controls.Add(this.OptionBox);
-        this.Controls.Add(this.EdgeBox);
+        this.Controls.Add(this.MovesBox);
         this.Controls.Add(this.CountBox);
         this.Controls.Add(this.RateBox);
         this.Controls.Add(this.SpeedBox);
-        this.Controls.Add(this.ShapeBox);
-        this.Controls.Add(this.ColorBox);
+        this.Controls.Add(this.DirectionsBox);
+        this.Controls.Add(this.HeuristicBox);
         this.Controls.Add(this.ModeSelector);
         this.Controls.Add(this.ValueBox);
         this.Controls.Add(this.ModeBox);
