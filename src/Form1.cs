@@ -857,21 +857,21 @@ internal sealed partial class Program
     public Program()
     {
     }
-    private static void morph(byte[][] new_grid)
+    private static void PrintGrid(byte[][] grid)
     {
         char a;
         
-        foreach(byte[] h in new_grid)
+        foreach(byte[] row in grid)
         {
-            foreach(byte j in h)
+            foreach(byte cell in row)
             {
                 // This is the default glyph for any value not matched below.
                 a = '﹢';
-                if(j==1)
+                if(cell==1)
                 {
                     a ='·';
                 }
-                switch (j)
+                switch (cell)
                 {
                 case 10:
                     a = '→';
@@ -904,50 +904,50 @@ internal sealed partial class Program
         }
     }
     
-    private static void morph(string[] s)
+    private static void RunDemo(string[] args)
     {
-        Program.Scenario a = new Program.Scenario();
+        Scenario scenario = new Scenario();
         
-        PathFinder q = new PathFinder();
-        q.SetMapSize(10, 10);
-        q.SetDiagonal(false);
-        q.SetMaxStep(1);
-        q.SetHeuristic(new PathFinder.HeuristicFunction(Heuristics.ManhattanScaled));
+        PathFinder finder = new PathFinder();
+        finder.SetMapSize(10, 10);
+        finder.SetDiagonal(false);
+        finder.SetMaxStep(1);
+        finder.SetHeuristic(Heuristics.ManhattanScaled);
         
         // The grid is 11 by 11, so indices 0 to 10 match the path end point (10,10).
-        a.Cells = new byte[11][];
-        for (int i = 0; i < a.Cells.Length; i++)
+        scenario.Cells = new byte[11][];
+        for (int i = 0; i < scenario.Cells.Length; i++)
         {
-            a.Cells[i] = new byte[11];
-            for (int j = 0; j < a.Cells[i].Length; j++)
+            scenario.Cells[i] = new byte[11];
+            for (int j = 0; j < scenario.Cells[i].Length; j++)
             {
-                int Value = i + j;
+                int sum = i + j;
                 // This blocks the two anti-diagonals where i+j is 9 or 10, which cuts the grid in
                 // two. Row 3 is left open as the only gap.
-                if (Value == 10 || Value == 9)
+                if (sum == 10 || sum == 9)
                 {
                     if (i != 3)
                     {
-                        a.Cells[i][j] = 1;
+                        scenario.Cells[i][j] = 1;
                     }
                 }
             }
         }
 
-        q.SetBlockCheck(new PathFinder.BlockPredicate(a.IsBlocked));
+        finder.SetBlockCheck(scenario.IsBlocked);
         
-        foreach(Point N in q.FindPath(new Point(0,0,0), new Point(10,10,0)).Path)
+        foreach(Point point in finder.FindPath(new Point(0,0,0), new Point(10,10,0)).Path)
         {
             // Points outside 0 to 10 would fall outside the 11 by 11 array, so they are only
             // printed, not stored.
-            if(N.GetX() <=10 && N.GetY()<=10)
+            if(point.GetX() <=10 && point.GetY()<=10)
             {
-                a.Cells[N.GetX()][N.GetY()] = N.GetKind();
+                scenario.Cells[point.GetX()][point.GetY()] = point.GetKind();
             }
-            Console.WriteLine("Node Path:{0} {1}", N.GetX(), N.GetY());
+            Console.WriteLine("Node Path:{0} {1}", point.GetX(), point.GetY());
         }
         
-        morph(a.Cells);
+        PrintGrid(scenario.Cells);
         Console.Read();
     }
     private sealed partial class Scenario

@@ -12,7 +12,7 @@ internal sealed partial class Program
     {
         if (args.Length > 0)
         {
-            morph(args);
+            RunDemo(args);
             return;
         }
         Application.Run(new LoginForm());
