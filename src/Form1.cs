@@ -9,7 +9,7 @@ using System.IO;
 
 public sealed partial class MainForm2 : Form
 {
-    public delegate void FrameRenderer(Graphics C);
+    public delegate void FrameRenderer(Graphics graphics);
     public FrameRenderer Renderer;
     public WorldState CurrentResult;
     public IEnumerator<CellChange> Steps;
@@ -77,8 +77,8 @@ public sealed partial class MainForm2 : Form
             // This scales the form so that it fills the primary screen. The scale factor is the
             // screen size divided by the current size. It only happens when NodeScaling.txt exists
             // in the working directory.
-            SizeF M = new SizeF((float)width/(float)this.ClientSize.Width, (float)height/(float)(this.Size.Height + capHeight/4));
-            this.Scale(M);
+            SizeF scale = new SizeF((float)width/this.ClientSize.Width, (float)height/(this.Size.Height + capHeight/4));
+            this.Scale(scale);
             scaled = true;
         }
         
@@ -136,7 +136,7 @@ public sealed partial class MainForm2 : Form
             Renderer = null;
             return;
         }
-        state.Agent = Steps.Current;
+        state.Change = Steps.Current;
         Rectangle R = this.ClientRectangle;
         // The right 22% of the client area is left for the controls. For example, a 1000 px wide
         // client gives a 780 px grid; with 39 columns, dx is 20 px. This must match the same
@@ -145,10 +145,10 @@ public sealed partial class MainForm2 : Form
         int height = R.Height;
         uint columns = Maze.Width;
         int  rows = (int)Maze.Height;
-        float dx = (float)width/(float)columns;
-        float dy = (float)height/(float)rows;
-        int x = (int)(state.Agent.PositionX * dx);
-        int y = (int)(state.Agent.PositionY * dy);
+        float dx = (float)width/columns;
+        float dy = (float)height/rows;
+        int x = (int)(state.Change.PositionX * dx);
+        int y = (int)(state.Change.PositionY * dy);
         // The cell is inset by 1 px on each side, so a line of background shows between
         // neighbouring cells.
         state.Bounds = new Rectangle(x+1,y+1, (int)dx-1, (int)dy-1);
@@ -170,26 +170,26 @@ public sealed partial class MainForm2 : Form
             int height = R.Height;
             uint columns = Maze.Width;
             int  rows = (int)Maze.Height;
-            float dx = (float)width/(float)columns;
-            float dy = (float)height/(float)rows;
+            float dx = (float)width/columns;
+            float dy = (float)height/rows;
             Graphics graphics = e.Graphics;
             Pen pen = new Pen(Brushes.Red);
             pen.Width = 2;
             graphics.DrawRectangle(pen,0,0,width,height);
             pen.Dispose();
             
-            for (int X = 0; X < (long)columns; X++)
+            for (int X = 0; X < columns; X++)
             {
-                for (int Y = 0; Y < (long)rows; Y++)
+                for (int Y = 0; Y < rows; Y++)
                 {
                     int x = (int)((X) * dx);
                     int y = (int)((Y) * dy);
                     
                     // Yellow is used for any cell value outside 0 to 5.
                     Brush brush = Brushes.Yellow;
-                    byte[,] array = Maze.Cells;
+                    byte[,] cells = Maze.Cells;
                     
-                    switch(array[X,Y])
+                    switch(cells[X,Y])
                     {                   
                     case 0:
                     brush = System.Drawing.Brushes.LightCyan;
@@ -295,7 +295,7 @@ public sealed partial class MainForm2 : Form
         this.CurrentResult = sim;
         // The step sequence is built once per Start. The timer then takes one step from it on each
         // tick.
-        this.Steps = (CreateSteps()).GetEnumerator();
+        this.Steps = CreateSteps().GetEnumerator();
                     
         animationTimer.Start();
     }
@@ -826,7 +826,7 @@ public sealed partial class MainForm2 : Form
 
     private sealed partial class DrawState
     {
-        public CellChange Agent;
+        public CellChange Change;
         public Rectangle Bounds;
     }
 }
@@ -834,20 +834,19 @@ public struct PackedPair
 {
     public int High, Low;
     public int Tag;
-    public PackedPair(int A, int B)
+    public PackedPair(int high, int low)
     {
         // Assigning a default value first sets Tag to zero. A struct constructor must assign every
         // field before it returns.
         this = new PackedPair();
-        High = A;
-        Low = B;
+        High = high;
+        Low = low;
     }
     public ulong Pack()
     {
         // High fills the upper 32 bits. Low is cast to uint so that a negative value is not
         // sign-extended over High. For example, High = 1 and Low = -1 give 0x00000001FFFFFFFF.
-        ulong X = (ulong)High << 32 | (uint)Low;
-        return X;
+        return (ulong)High << 32 | (uint)Low;
     }
 }
 

@@ -20,7 +20,7 @@ public sealed partial class MainForm2 : Form
         /// </summary>
         public void Draw(Graphics graphics)
         {
-            graphics.FillRectangle(Agent.CellValue == 4 ? Brushes.DarkGreen : Brushes.LightGreen, Bounds);
+            graphics.FillRectangle(Change.CellValue == 4 ? Brushes.DarkGreen : Brushes.LightGreen, Bounds);
         }
     }
 }
