@@ -836,8 +836,7 @@ public sealed class Heuristics
 /// </summary>
 public static Point DeltaVector(Point first, Point second)
 {
-Point delta;
-delta = new Point();
+Point delta = new Point();
 delta.SetX(Math.Abs(first.GetX() - second.GetX()));
 delta.SetY(Math.Abs(first.GetY() - second.GetY()));
 return delta;
@@ -859,7 +858,7 @@ public static Single EuclideanScaled(Point first, Point second)
 Point delta = Heuristics.DeltaVector(first, second);
 // Rounding happens before scaling, so the result is a multiple of 10. (3,4) gives 50, and (1,1)
 // gives 10.
-return (Single) (10.0 * (Double) Math.Round(Math.Sqrt((Double) (delta.GetX() * delta.GetX() + delta.GetY() * delta.GetY()))));
+return (Single) (10.0 * Math.Round(Math.Sqrt(delta.GetX() * delta.GetX() + delta.GetY() * delta.GetY())));
 }
 public static Single WeightedDistance(Point first, Point second)
 {
@@ -871,6 +870,6 @@ return 10 * (delta.GetX() + delta.GetY()) + -6 * Math.Min(delta.GetX(), delta.Ge
 public static Single ZeroDistance(Point first, Point second)
 {
 // Always zero, whatever the points.
-return (Single) 0;
+return 0;
 }
 }
