@@ -238,15 +238,15 @@ public sealed partial class MainForm2 : Form
             // This mode's items end in "%" (see OnModeChanged), so dropping the last character
             // turns "25%" into 25.
             int percent = Convert.ToInt32(ValueBox.Text.Substring(0,ValueBox.Text.Length-1));
-            int point = OptionBox.SelectedIndex > 0 ? 1 : 0;
-            Maze.Initialize(width, height, percent, point );
+            int endpoints = OptionBox.SelectedIndex > 0 ? 1 : 0;
+            Maze.Initialize(width, height, percent, endpoints );
         }else if(ModeSelector.SelectedIndex == 1)
         {
-            int point = OptionBox.SelectedIndex > 0 ? 1 : 0;
-            Maze.InitializeWithGenerator(width, height, ValueBox.SelectedIndex, point );
+            int endpoints = OptionBox.SelectedIndex > 0 ? 1 : 0;
+            Maze.InitializeWithGenerator(width, height, ValueBox.SelectedIndex, endpoints );
         }else{
-            int point = OptionBox.SelectedIndex > 0 ? 1 : 0;
-            Maze.InitializeWithWalls(width, height, ValueBox.SelectedIndex, point );
+            int endpoints = OptionBox.SelectedIndex > 0 ? 1 : 0;
+            Maze.InitializeWithWalls(width, height, ValueBox.SelectedIndex, endpoints );
         }
         
         this.Invalidate();

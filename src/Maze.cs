@@ -19,7 +19,7 @@ public static class Maze
     /// <summary>
     /// "Random": each cell is a wall with a percent% chance.
     /// </summary>
-    public static void Initialize(uint width, uint height, int percent, int point)
+    public static void Initialize(uint width, uint height, int percent, int endpoints)
     {
         Reset(width, height, 0);
         for (int x = 0; x < width; x++) {
@@ -28,7 +28,7 @@ public static class Maze
                     Cells[x, y] = 1; }
             }
         }
-        Finish(point);
+        Finish(endpoints);
     }
 
     /// <summary>
@@ -37,7 +37,7 @@ public static class Maze
     /// wall is opened only when no other open cell touches it, so every open cell stays reachable
     /// along a single corridor.
     /// </summary>
-    public static void InitializeWithGenerator(uint width, uint height, int hop, int point)
+    public static void InitializeWithGenerator(uint width, uint height, int hop, int endpoints)
     {
         Reset(width, height, 1);
         int length = hop + 1;
@@ -63,14 +63,14 @@ public static class Maze
             }
             stack.Push(current);
         }
-        Finish(point);
+        Finish(endpoints);
     }
 
     /// <summary>
     /// "Walls": an open board crossed by vertical walls on every 2nd (hop 0) or every 3rd (hop 1)
     /// column, each wall with one gap at a random row.
     /// </summary>
-    public static void InitializeWithWalls(uint width, uint height, int hop, int point)
+    public static void InitializeWithWalls(uint width, uint height, int hop, int endpoints)
     {
         Reset(width, height, 0);
         for (int x = hop + 1; x < width; x += hop + 2) {
@@ -78,7 +78,7 @@ public static class Maze
             for (int y = 0; y < height; y++) {
                 Cells[x, y] = (byte)(y == gap ? 0 : 1); }
         }
-        Finish(point);
+        Finish(endpoints);
     }
 
     /// <summary>
@@ -133,9 +133,9 @@ public static class Maze
 
     /// <summary>
     /// Places start (2) and goal (3) on the open cells nearest the top-left and the bottom-right
-    /// corner (point 0), or on two different random open cells (point 1), then keeps a copy.
+    /// corner (endpoints 0), or on two different random open cells (endpoints 1), then keeps a copy.
     /// </summary>
-    static void Finish(int point)
+    static void Finish(int endpoints)
     {
         var open = new List<Point>();
         for (int x = 0; x < Width; x++) {
@@ -145,7 +145,7 @@ public static class Maze
             }
         }
         Point start, goal;
-        if (point == 0) {
+        if (endpoints == 0) {
             open.Sort((a, b) => (a.GetX() + a.GetY()).CompareTo(b.GetX() + b.GetY()));
             start = open[0];
             goal = open[open.Count - 1];
