@@ -392,6 +392,10 @@ public sealed partial class PathFinder {
             }
 
             var ahead = start.Offset(direction.GetX(), direction.GetY());	// 前方点
+            // In 4 directions no diagonal scan finds the turns, so the jump stops where a side opens.
+            if (GetNeighborCount() == 4 && !IsBlocked(start)
+                && (!IsBlocked(start.Offset(direction.GetY(), direction.GetX())) || !IsBlocked(start.Offset(-direction.GetY(), -direction.GetX())))) {
+                return true; }									// 可转向
             if (IsBlocked(start) || IsBlocked(ahead) && !HasDiagonalCut(start, direction)) {	// 如果点和前方点是阻挡, unless a side opens past the wall
                 return false;                                   // 找旁边
             }

@@ -115,4 +115,18 @@ public class PathFinderTests
         Assert.True(result.Found);
         Assert.Equal(new[] { new Point(0, 0, 0), new Point(1, 0, 0), new Point(2, 1, 0), new Point(2, 2, 0) }, result.Path);
     }
+
+    [Fact]
+    public void FindJumpPathInFourDirectionsTurnsOnOpenGround()
+    {
+        // A 15x15 board with no wall, whose ends share no row or column.
+        var finder = BoardWithWalls(14, new Point[0]);
+        finder.SetDiagonal(false);
+        var result = finder.FindJumpPath(new Point(1, 2, 0), new Point(12, 11, 0));
+
+        Assert.True(result.Found);
+        Assert.Equal(new Point(1, 2, 0), result.Path.First());
+        Assert.Equal(new Point(12, 11, 0), result.Path.Last());
+        Assert.All(result.Path.Zip(result.Path.Skip(1), (a, b) => a.GetX() == b.GetX() || a.GetY() == b.GetY()), Assert.True);
+    }
 }
